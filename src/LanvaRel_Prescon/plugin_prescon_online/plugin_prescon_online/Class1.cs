@@ -581,7 +581,8 @@ namespace plugins
                 request.Method = "POST";
                 request.Headers.Add("Authorization", token);
                 request.ContentType = "text/xml";
-                request.ContentLength = xml.Length;
+                request.ContentLength = System.Text.Encoding.Default.GetByteCount(xml);
+                request.ServerCertificateValidationCallback = ValidaCertificado;
                 Stream newStream = request.GetRequestStream();
                 byte[] cdata = System.Text.Encoding.Default.GetBytes(xml);
                 //Escreve o conteúdo de cData
