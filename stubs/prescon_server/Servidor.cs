@@ -198,11 +198,12 @@ namespace prescon_server
                     case "getNextInvoice": retorno = conta.ProximaNota.ToString(); break;
                     case "getActivity": retorno = conta.Atividades; break;
                     case "setInvoice":
-                        retorno = Json("RespostaSucesso", "Nota emitida com sucesso", "DataEmissao", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"), "NumeroRps", CampoJson(p[0], "NumeroRps"),
-                            "SerieRps", CampoJson(p[0], "SerieRps"), "TipoRps", CampoJson(p[0], "TipoRps"), "NumeroNfse", NovaNota(conta).Numero);
+                        var nfse = LerJson(p[0]);
+                        retorno = Json("RespostaSucesso", "Nota emitida com sucesso", "DataEmissao", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"), "NumeroRps", Texto(nfse, "NumeroRps"),
+                            "SerieRps", Texto(nfse, "SerieRps"), "TipoRps", Texto(nfse, "TipoRps"), "NumeroNfse", NovaNota(conta).Numero);
                         break;
                     case "setCancelNfeOnly":
-                        var nota = NotaAtiva(conta, CampoJson(p[0], "NumeroNfse")) ?? throw new InvalidOperationException("Nota não encontrada ou já cancelada");
+                        var nota = NotaAtiva(conta, Texto(LerJson(p[0]), "NumeroNfse")) ?? throw new InvalidOperationException("Nota não encontrada ou já cancelada");
                         nota.Cancelada = true;
                         retorno = Json("RespostaSucesso", "Nota cancelada com sucesso", "NumeroNfse", nota.Numero);
                         break;
@@ -221,13 +222,13 @@ namespace prescon_server
         }
 
         /// <summary>
-        /// Campo de um objeto JSON
+        /// Objeto JSON lido como XML: um elemento por campo
         /// </summary>
-        private static string CampoJson(string json, string nome)
+        private static XmlElement LerJson(string json)
         {
             var xdoc = new XmlDocument();
             xdoc.Load(JsonReaderWriterFactory.CreateJsonReader(Encoding.UTF8.GetBytes(json), XmlDictionaryReaderQuotas.Max));
-            return Texto(xdoc.DocumentElement, nome);
+            return xdoc.DocumentElement;
         }
 
         /// <summary>
