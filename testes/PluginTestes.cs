@@ -99,6 +99,10 @@ namespace testes
             var resposta = Executar("BeltaroEnviarLoteRps", Envio("BeltaroEnviarLoteRps", "enviar_lote_cpf.xml"));
             Assert.Equal("101", Valor(resposta, "NumeroLote"));
             Assert.NotEmpty(Valor(resposta, "Protocolo"));
+
+            var semContato = (BeltaroEnviarLoteRpsEnvio)Envio("BeltaroEnviarLoteRps", "enviar_lote_cpf.xml");
+            semContato.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.Tomador.Contato = null;
+            Assert.NotEmpty(Valor(Executar("BeltaroEnviarLoteRps", semContato), "Protocolo"));
         }
 
         [Fact]
@@ -168,6 +172,7 @@ namespace testes
             Assert.Equal("10-12-2026", cpf.SelectSingleNode("//DadosPrestador/dataEmissao").InnerText);
             Assert.Equal("13280-000", cpf.SelectSingleNode("//DadosTomador/cep").InnerText);
             Assert.Equal("13280-001", cpf.SelectSingleNode("//DadosServico/cep").InnerText);
+            Assert.Equal("Avenida Independência", cpf.SelectSingleNode("//DadosServico/logradouro").InnerText);
             Assert.Equal("F", cpf.SelectSingleNode("//DadosTomador/tipoDoc").InnerText);
             Assert.Equal("J", cnpj.SelectSingleNode("//DadosTomador/tipoDoc").InnerText);
             Assert.Equal("1500.50", cpf.SelectSingleNode("//item/valor").InnerText);

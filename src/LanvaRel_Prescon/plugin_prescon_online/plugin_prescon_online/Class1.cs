@@ -395,7 +395,7 @@ namespace plugins
                 dadosServico.cep = cepPrestadorServico;
                 dadosServico.cidade = municipioPrestador;
                 dadosServico.complemento = prestadorServicoRps.Complemento;
-                dadosServico.logradouro = municipioPrestador;
+                dadosServico.logradouro = prestadorServicoRps.Endereco;
                 dadosServico.numero = prestadorServicoRps.Numero;
                 dadosServico.pais = "Brasil";
                 dadosServico.uf = prestadorServicoRps.Uf;
@@ -428,7 +428,7 @@ namespace plugins
                 {
                     dadosTomador.aoConsumidor = "N";
                     dadosTomador.documento = tomador.IdentificacaoTomador.CpfCnpj.Item;
-                    dadosTomador.email = tomador.Contato.Email;
+                    dadosTomador.email = tomador.Contato != null ? tomador.Contato.Email : null;
                     dadosTomador.ie = "";
                     dadosTomador.nomeTomador = tomador.RazaoSocial;
                     dadosTomador.numero = tomador.Endereco != null ? tomador.Endereco.Numero : null;

@@ -13,7 +13,7 @@ namespace proxy_prescon_online {
     public class NFSePresconInformatica : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         public NFSePresconInformatica() {
-            this.Url = "http://www.nfevinhedo.com.br/ws.vinhedo/Servidor.php";
+            this.Url = "https://www.nfevinhedo.com.br/ws.vinhedo/Servidor.php";
         }
         
         [SoapRpcMethod("http://www.nfevinhedo.com.br/ws.vinhedo/Servidor.php#getToken", RequestNamespace="http://www.nfevinhedo.com.br/ws.vinhedo/", ResponseNamespace="http://www.nfevinhedo.com.br/ws.vinhedo/")]
