@@ -168,9 +168,9 @@ namespace plugins
         {
             Log.WriteLine("plugin_prescon_online BeltaroConsultarLoteRps " + VERSAO);
 
-            string enviocovertido = this.ConverteConsultarLoteRpsEnvio(envio);
-            Log.WriteLine("ENVIO convertido\r\n" + enviocovertido);
-            string respostaHttps = TransmiteHttps(enviocovertido, url, certificado, "", "consulta_nota");
+            string envioconvertido = this.ConverteConsultarLoteRpsEnvio(envio);
+            Log.WriteLine("ENVIO convertido\r\n" + envioconvertido);
+            string respostaHttps = TransmiteHttps(envioconvertido, url, certificado, "", "consulta_nota");
             Log.WriteLine("RESPOSTA\r\n" + respostaHttps);
             try
             {
@@ -244,8 +244,8 @@ namespace plugins
         public void BeltaroCancelarNfse(nfsetipos.BeltaroCancelarNfseEnvio envio, string url, System.Security.Cryptography.X509Certificates.X509Certificate2 certificado, ref string resposta)
         {
             Log.WriteLine("plugin_prescon_online BeltaroCancelarNfse " + VERSAO);
-            string enviocovertido = this.ConverteCancelarNfseEnvio(envio);
-            Log.WriteLine("Envio convertido \r\n" + enviocovertido);
+            string envioconvertido = this.ConverteCancelarNfseEnvio(envio);
+            Log.WriteLine("Envio convertido \r\n" + envioconvertido);
 
             var token = FunGenericas.BuscaComplementosConfigurador(envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item, "Token");
             if (String.IsNullOrEmpty(token))
@@ -263,7 +263,7 @@ namespace plugins
             }
             token = envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.InscricaoMunicipal + "-" + token;
             Log.WriteLine("Token: ****");
-            string resp = TransmiteHttps(enviocovertido, url, certificado, token, "cancelar_nota");
+            string resp = TransmiteHttps(envioconvertido, url, certificado, token, "cancelar_nota");
             Log.WriteLine("RESPOSTA \r\n" + resp);
 
             try
@@ -367,15 +367,15 @@ namespace plugins
                 var servicoRps = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Servico;
 
                 var prestador = orig.ComplementoLote.DadosPrestador;
-                var prestadorServicoRps = prestador.Endereco;
+                var enderecoPrestador = prestador.Endereco;
                 var municipioPrestador = orig.ComplementoLote.NomeMunicipioPrestador;
                 var observacao = orig.ComplementoRps[i].Observacao;
                 var naoOptanteSimples = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.OptanteSimplesNacional;
                 var aoConsumidor = "";
                 var tomador = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Tomador;
-                var cepUrl = prestadorServicoRps.Cep.Substring(0, 5);
-                var cepMobile = prestadorServicoRps.Cep.Substring(5, 3);
-                var cepPrestadorServico = cepUrl + "-" + cepMobile;
+                var cepPrestadorParte1 = enderecoPrestador.Cep.Substring(0, 5);
+                var cepPrestadorParte2 = enderecoPrestador.Cep.Substring(5, 3);
+                var cepPrestadorServico = cepPrestadorParte1 + "-" + cepPrestadorParte2;
 
 
                 var dadosPrestador = new prescon_online.nfeNotaFiscalDadosPrestador();
@@ -391,14 +391,14 @@ namespace plugins
 
 
                 var dadosServico = new prescon_online.nfeNotaFiscalDadosServico();
-                dadosServico.bairro = prestadorServicoRps.Bairro;
+                dadosServico.bairro = enderecoPrestador.Bairro;
                 dadosServico.cep = cepPrestadorServico;
                 dadosServico.cidade = municipioPrestador;
-                dadosServico.complemento = prestadorServicoRps.Complemento;
-                dadosServico.logradouro = prestadorServicoRps.Endereco;
-                dadosServico.numero = prestadorServicoRps.Numero;
+                dadosServico.complemento = enderecoPrestador.Complemento;
+                dadosServico.logradouro = enderecoPrestador.Endereco;
+                dadosServico.numero = enderecoPrestador.Numero;
                 dadosServico.pais = "Brasil";
-                dadosServico.uf = prestadorServicoRps.Uf;
+                dadosServico.uf = enderecoPrestador.Uf;
 
                 nota.dadosServico.SetValue(dadosServico, i);
 
@@ -445,9 +445,9 @@ namespace plugins
                     if (tomador.Endereco != null)
                     {
 
-                        var cepRecuperado = tomador.Endereco.Cep.Substring(0, 5);
+                        var cepParte1 = tomador.Endereco.Cep.Substring(0, 5);
                         var cepParte2 = tomador.Endereco.Cep.Substring(5, 3);
-                        var cep = cepRecuperado + '-' + cepParte2;
+                        var cep = cepParte1 + '-' + cepParte2;
 
                         dadosTomador.bairro = tomador.Endereco.Bairro;
                         dadosTomador.cep = cep.ToString();
