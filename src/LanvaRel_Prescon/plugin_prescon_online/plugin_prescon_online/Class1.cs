@@ -114,7 +114,6 @@ namespace plugins
                 if (statusEmissao[0].InnerText.Equals("200", StringComparison.OrdinalIgnoreCase))
                 {
                     var numeroRps = xdoc.GetElementsByTagName("numeroRps", "*");
-                    var numeroNota = xdoc.GetElementsByTagName("numeroNota", "*");
                     var codigoVerificacao = xdoc.GetElementsByTagName("codigoVerificacao", "*");
                     resposta = "<?xml version=\"1.0\" encoding=\"iso-8859-1\"?><EnviarLoteRpsResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http://www.abrasf.org.br/nfse.xsd\">"
                                           + "<NumeroLote>" + numeroRps[0].InnerText + "</NumeroLote>"
@@ -278,7 +277,6 @@ namespace plugins
                     if (statusEmissao[0].InnerText.Equals("200", StringComparison.OrdinalIgnoreCase))
                     {
                         var numeroNota = xdoc.GetElementsByTagName("numeroNota", "*");
-                        var codigoVerificacao = xdoc.GetElementsByTagName("codigoVerificacao", "*");
                         var documento = envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CpfCnpj.Item;
                         var inscricaoMunicipal = envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.InscricaoMunicipal;
                         var CodMun = envio.CancelarNfseEnvio.Pedido.InfPedidoCancelamento.IdentificacaoNfse.CodigoMunicipio.ToString();
@@ -370,8 +368,6 @@ namespace plugins
                 var enderecoPrestador = prestador.Endereco;
                 var municipioPrestador = orig.ComplementoLote.NomeMunicipioPrestador;
                 var observacao = orig.ComplementoRps[i].Observacao;
-                var naoOptanteSimples = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[0].InfDeclaracaoPrestacaoServico.OptanteSimplesNacional;
-                var aoConsumidor = "";
                 var tomador = orig.EnviarLoteRpsEnvio.LoteRps.ListaRps[i].InfDeclaracaoPrestacaoServico.Tomador;
                 var cepPrestadorParte1 = enderecoPrestador.Cep.Substring(0, 5);
                 var cepPrestadorParte2 = enderecoPrestador.Cep.Substring(5, 3);
@@ -450,7 +446,7 @@ namespace plugins
                         var cep = cepParte1 + '-' + cepParte2;
 
                         dadosTomador.bairro = tomador.Endereco.Bairro;
-                        dadosTomador.cep = cep.ToString();
+                        dadosTomador.cep = cep;
                         dadosTomador.cidade = tomador.Endereco.Endereco;
                         dadosTomador.complemento = tomador.Endereco.Complemento;
                         dadosTomador.logradouro = tomador.Endereco.Endereco;
@@ -505,17 +501,15 @@ namespace plugins
         {
             foreach (String file in Directory.GetFiles(dir))
             {
-                var patch = file;
                 String fileName = Path.GetFileName(file);
                 if (fileName.Contains("-" + numeroRps + ".json"))
                 {
                     try
                     {
                         Log.WriteLine("Nome do arquivo " + fileName);
-                        using (StreamReader sr = new StreamReader(patch))
+                        using (StreamReader sr = new StreamReader(file))
                         {
-                            var returnRPS = sr.ReadToEnd();
-                            return returnRPS;
+                            return sr.ReadToEnd();
                         }
                     }
                     catch (Exception e)
@@ -543,17 +537,15 @@ namespace plugins
             foreach (String file in Directory.GetFiles(dir))
             {
 
-                var patch = file;
                 String fileName = Path.GetFileName(file);
                 if (fileName.StartsWith(numeroNota + "-") && fileName.EndsWith(".json"))
                 {
                     try
                     {
                         Log.WriteLine("Nome do arquivo " + fileName);
-                        using (StreamReader sr = new StreamReader(patch))
+                        using (StreamReader sr = new StreamReader(file))
                         {
-                            var returnRPS = sr.ReadToEnd();
-                            return returnRPS;
+                            return sr.ReadToEnd();
                         }
                     }
                     catch (Exception e)
@@ -599,7 +591,7 @@ namespace plugins
             {
                 if (ex.Response != null)
                 {
-                    using (var errorResponse = (HttpWebResponse)ex.Response)
+                    using (var errorResponse = ex.Response)
                     {
                         using (var reader = new StreamReader(errorResponse.GetResponseStream()))
                         {
