@@ -197,13 +197,13 @@ namespace plugins
                     resposta = "<ConsultarLoteRpsResposta xmlns=\"http://www.abrasf.org.br/nfse.xsd\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xsi:schemaLocation=\"nfse.xsd\"><Situacao>4</Situacao><ListaNfse>\n" +
                         "<CompNfse><Nfse><InfNfse><Numero>" + numeroNota[0].InnerText + "</Numero><CodigoVerificacao>" + codigoVerificacao[0].InnerText + "</CodigoVerificacao><DataEmissao>" + dataEmissao + "</DataEmissao><DeclaracaoPrestacaoServico><InfDeclaracaoPrestacaoServico>" +
                         "<Rps><IdentificacaoRps><Numero>" + numeroNota[0].InnerText + "</Numero><Serie>1</Serie><Tipo>1</Tipo></IdentificacaoRps><DataEmissao>" + dataEmissao + "</DataEmissao>" +
-                        " <Status>" + 1 + "</Status></Rps><Competencia>" + dataEmissao + "</Competencia></InfDeclaracaoPrestacaoServico></DeclaracaoPrestacaoServico></InfNfse></Nfse></CompNfse>" +
+                        " <Status>1</Status></Rps><Competencia>" + dataEmissao + "</Competencia></InfDeclaracaoPrestacaoServico></DeclaracaoPrestacaoServico></InfNfse></Nfse></CompNfse>" +
                         "</ListaNfse></ConsultarLoteRpsResposta>";
                 }
                 else
                 {
                     resposta = "<ConsultarLoteRpsResposta xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"http://www.abrasf.org.br/nfse.xsd\">" +
-                   "<Situacao>" + 2 + "</Situacao>" +
+                   "<Situacao>2</Situacao>" +
                    "<ListaMensagemRetorno>" +
                     "<MensagemRetorno>" +
                        "<Codigo>E999</Codigo>" +
@@ -383,7 +383,7 @@ namespace plugins
                 dadosPrestador.loteRps = rps.IdentificacaoRps.Tipo.ToString();
                 dadosPrestador.numeroRps = rps.IdentificacaoRps.Numero;
 
-                nota.dadosPrestador.SetValue(dadosPrestador, i);
+                nota.dadosPrestador[i] = dadosPrestador;
 
 
                 var dadosServico = new prescon_online.nfeNotaFiscalDadosServico();
@@ -396,7 +396,7 @@ namespace plugins
                 dadosServico.pais = "Brasil";
                 dadosServico.uf = enderecoPrestador.Uf;
 
-                nota.dadosServico.SetValue(dadosServico, i);
+                nota.dadosServico[i] = dadosServico;
 
 
                 var detalheServico = new prescon_online.nfeNotaFiscalDetalheServico();
@@ -415,7 +415,7 @@ namespace plugins
                 detalheServico.item[0].valor = servicoRps.Valores.ValorServicos.ToString().Replace(",", ".");
                 detalheServico.obs = observacao;
                 detalheServico.pisPasep = servicoRps.Valores.ValorPis.ToString().Replace(",", ".");
-                nota.detalheServico.SetValue(detalheServico, i);
+                nota.detalheServico[i] = detalheServico;
 
 
                 var dadosTomador = new prescon_online.nfeNotaFiscalDadosTomador();
@@ -454,9 +454,9 @@ namespace plugins
 
                     }
                 }
-                nota.dadosTomador.SetValue(dadosTomador, i);
+                nota.dadosTomador[i] = dadosTomador;
 
-                dest.Items.SetValue(nota, i);
+                dest.Items[i] = nota;
 
 
             }
@@ -486,7 +486,7 @@ namespace plugins
             }
             else cancelaNota.numeroNota = infPedidoCancelamento.IdentificacaoNfse.Numero;
 
-            dest.Items.SetValue(cancelaNota, 0);
+            dest.Items[0] = cancelaNota;
 
             return ObjectToXml(dest);
         }
